@@ -1,0 +1,7 @@
+namespace mobileConnections {
+    class DownloadConnection {
+        public void load() {
+
+        }
+    }
+}
