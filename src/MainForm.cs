@@ -44,9 +44,9 @@ namespace mobileConnections
 		private System.Windows.Forms.MenuItem menuItem4;
 		private System.Windows.Forms.MenuItem menuItem5;
 		private System.Windows.Forms.MenuItem menuItem3;
-		private bool isdept=true;
+		private bool isdept=false;
 		private bool schnelleVerbindung=true;
-		private bool nahverkehr=false;
+		private bool nahverkehr=true;
 
 		// true - departure : false - Arrival
 		private myPanelButton pbDate;
@@ -211,18 +211,22 @@ namespace mobileConnections
             // menuItem7
             // 
             this.menuItem7.Text = "Einfügen";
+            this.menuItem7.Click += new System.EventHandler(this.menuItem7_Click);
             // 
             // menuItem6
             // 
             this.menuItem6.Text = "Kopieren";
+            this.menuItem6.Click += new System.EventHandler(this.menuItem6_Click);
             // 
             // menuItem8
             // 
             this.menuItem8.Text = "Ausschneiden";
+            this.menuItem8.Click += new System.EventHandler(this.menuItem8_Click);
             // 
             // menuItem9
             // 
             this.menuItem9.Text = "Löschen";
+            this.menuItem9.Click += new System.EventHandler(this.menuItem9_Click);
             // 
             // Search
             // 
@@ -430,11 +434,11 @@ namespace mobileConnections
 		{
 			this.changeBottomPanel("Lade deine Position");
 			RIL.RILCELLTOWERINFO info = RIL.GetCellTowerInfo();
-			// info is never reassigned inside the loop, so a null result from GetCellTowerInfo
-			// keeps this background thread sleeping in 10 ms steps forever.
+			// Asks the radio again every 10 ms until it reports a cell.
 			while(info == null)
 			{
 				System.Threading.Thread.Sleep(10);
+				info = RIL.GetCellTowerInfo();
 			}
 
 			myLocation loc = new myLocation();
@@ -468,9 +472,9 @@ namespace mobileConnections
 		/// <summary>
 		/// A non-null title shows the status bar with that text; null hides it.
 		/// </summary>
-		private void changeBottomPanel(string paneltitel)
+		public void changeBottomPanel(string paneltitel)
 		{
-			if (this.panel.InvokeRequired){ 
+			if (this.InvokeRequired){ 
 
 			SetTextCallback d = new SetTextCallback(changeBottomPanel); 
 			// Invokes through Program.m rather than this, so the call only reaches this panel when
@@ -581,8 +585,7 @@ namespace mobileConnections
 		private void senseCheckboxControl2_OnStatusChanged(object Sender, ItemStatus Status)
 		{
 			// Toggles instead of reading Status, so this flag stays correct only while every
-			// status change raises exactly one event; it starts false while the box starts
-			// Checked.
+			// status change raises exactly one event.
 			if(!this.nahverkehr)
 			{
 				this.nahverkehr=true;
@@ -733,6 +736,26 @@ namespace mobileConnections
 		private void Origin_Click(object sender, System.EventArgs e)
 		{
 	
+		}
+
+		private void menuItem7_Click(object sender, System.EventArgs e)
+		{
+			((SenseTextboxControl)rightClick.SourceControl).Paste();
+		}
+
+		private void menuItem6_Click(object sender, System.EventArgs e)
+		{
+			((SenseTextboxControl)rightClick.SourceControl).Copy();
+		}
+
+		private void menuItem8_Click(object sender, System.EventArgs e)
+		{
+			((SenseTextboxControl)rightClick.SourceControl).Cut();
+		}
+
+		private void menuItem9_Click(object sender, System.EventArgs e)
+		{
+			((SenseTextboxControl)rightClick.SourceControl).SelectedText = "";
 		}
 
 		private void MainForm_Resize(object sender, System.EventArgs e)
