@@ -82,9 +82,9 @@ namespace StedySoft.SenseSDK
 			}
 		}
 
+		// Not handed on: RadioButton's own click would toggle the radio under Mono.
 		protected override void OnClick(EventArgs e)
 		{
-			base.OnClick(e);
 			Status = ItemStatus.Checked;
 		}
 
