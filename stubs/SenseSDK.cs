@@ -169,26 +169,28 @@ namespace StedySoft.SenseSDK
 		{
 			using (Form box = new Form())
 			{
-				MonthCalendar calendar = new MonthCalendar();
-				calendar.MaxSelectionCount = 1;
-				calendar.SetDate(date);
+				// A spinner: Mono's month calendar draws no days here.
+				DateTimePicker picker = new DateTimePicker();
+				picker.ShowUpDown = true;
+				picker.Width = 220;
+				picker.Value = date;
 				Button ok = new Button();
 				ok.Text = "OK";
 				ok.DialogResult = DialogResult.OK;
-				ok.Location = new Point(0, calendar.Bottom + 4);
+				ok.Location = new Point(0, picker.Bottom + 4);
 				Button cancel = new Button();
 				cancel.Text = "Abbrechen";
 				cancel.DialogResult = DialogResult.Cancel;
 				cancel.Location = new Point(ok.Right + 4, ok.Top);
-				box.Controls.AddRange(new Control[] { calendar, ok, cancel });
+				box.Controls.AddRange(new Control[] { picker, ok, cancel });
 				box.AcceptButton = ok;
 				box.CancelButton = cancel;
-				box.ClientSize = new Size(Math.Max(calendar.Width, cancel.Right), ok.Bottom + 4);
+				box.ClientSize = new Size(Math.Max(picker.Width, cancel.Right), ok.Bottom + 4);
 				box.Text = "Datum";
 
 				DialogResult result = box.ShowDialog();
 				if (result == DialogResult.OK)
-					date = calendar.SelectionStart;
+					date = picker.Value;
 				return result;
 			}
 		}

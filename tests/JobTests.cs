@@ -66,8 +66,8 @@ namespace tests
 			Program.version = 0.9;
 			try
 			{
-				Assert.Equal(new[] { "Eine neue Version ist verfügbar", "Lade Version 1.0 herunter unter:", "http://updates.example/m/mobileConnections.cab" },
-					statusTexts("http://updates.example/m/mobileConnections.cab"));
+				Assert.Equal(new[] { "Eine neue Version ist verfügbar", "Lade Version 1.0 herunter unter:", "http://updates.example/m/mc.cab" },
+					statusTexts("http://updates.example/m/mc.cab"));
 			}
 			finally
 			{
@@ -138,7 +138,7 @@ namespace tests
 			myPanelButton date = find<myPanelButton>(form, "pbDate");
 			using (onDialog(box =>
 			{
-				box.Controls.OfType<MonthCalendar>().First().SetDate(new DateTime(2027, 1, 15));
+				box.Controls.OfType<DateTimePicker>().Single().Value = new DateTime(2027, 1, 15);
 				((Button)box.AcceptButton).PerformClick();
 			}))
 				click(date);
