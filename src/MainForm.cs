@@ -474,6 +474,7 @@ namespace mobileConnections
 		/// </summary>
 		public void changeBottomPanel(string paneltitel)
 		{
+			// Asks the form: the panel has no handle while hidden, and under Mono such a control never asks for Invoke.
 			if (this.InvokeRequired){ 
 
 			SetTextCallback d = new SetTextCallback(changeBottomPanel); 
