@@ -40,7 +40,7 @@ namespace mobileConnections {
                             Application.Exit();
                         }
 
-                        if (Convert.ToDouble(words[0]) > Program.version) {
+                        if (Convert.ToDouble(words[0], System.Globalization.CultureInfo.InvariantCulture) > Program.version) {
                             Program.m.changeBottomPanel(Program.xml.getXMLElement("newversion"));
                             Thread.Sleep(2000);
                             timerEvent();

@@ -93,13 +93,13 @@ namespace mobileConnections
 		public bool ShowBottomSeparator
 		{
 			get { return _showBottomSeparator; }
-			set	{ _showBottomSeparator = value;	}
+			set	{ _showBottomSeparator = value; _destroyBufferGraphics(); Invalidate(); }
 		}
 
 		public bool TopBottomSeparator
 		{
 			get { return _showTopSeparator; }
-			set	{ _showTopSeparator = value; }
+			set	{ _showTopSeparator = value; _destroyBufferGraphics(); Invalidate(); }
 		}
 
 		#endregion

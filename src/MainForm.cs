@@ -434,11 +434,18 @@ namespace mobileConnections
 		{
 			this.changeBottomPanel("Lade deine Position");
 			RIL.RILCELLTOWERINFO info = RIL.GetCellTowerInfo();
-			// Asks the radio again every 10 ms until it reports a cell.
-			while(info == null)
+			// Asks the radio again every 10 ms until it reports a cell, for three seconds at most.
+			int tries = 0;
+			while(info == null && tries++ < 300)
 			{
 				System.Threading.Thread.Sleep(10);
 				info = RIL.GetCellTowerInfo();
+			}
+			if(info == null)
+			{
+				setTextToField("Fehler.");
+				changeBottomPanel(null);
+				return;
 			}
 
 			myLocation loc = new myLocation();
@@ -561,6 +568,7 @@ namespace mobileConnections
 			
 			}catch(Exception)
 			{
+				this.changeBottomPanel("Fehler.");
 			}
 
 
@@ -672,6 +680,7 @@ namespace mobileConnections
 			// The cell lookup runs off the UI thread so the waiting loop and network call do not
 			// freeze the form.
 			Thread newT = new Thread(new ThreadStart(loadRIL));
+			newT.IsBackground = true;
 			newT.Start();
 		}
 

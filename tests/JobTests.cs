@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -39,6 +40,8 @@ namespace tests
 			List<string> texts = new List<string>();
 			Thread update = new Thread(new ThreadStart(new Autoupdate().doUpdate));
 			update.IsBackground = true;
+			// As on a German phone, where a comma separates the decimals.
+			update.CurrentCulture = new CultureInfo("de-DE");
 			update.Start();
 			Label label = find<Label>(form, "label");
 			Assert.True(waitFor(() =>
@@ -170,6 +173,12 @@ namespace tests
 		public void UnknownCellGivesFehler()
 		{
 			Assert.Equal("Fehler.", locate("262,2,1,1"));
+		}
+
+		[Fact]
+		public void NoCellFromTheRadioGivesFehler()
+		{
+			Assert.Equal("Fehler.", locate(null));
 		}
 	}
 
