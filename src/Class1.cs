@@ -34,8 +34,8 @@ namespace mobileConnections
 		private bool _showTopSeparator = false;
 		private bool _showBottomSeparator = true;
 
-		private string _text1 = string.Empty;
-		private string _text2 = string.Empty;
+		private string _primaryText = string.Empty;
+		private string _secondaryText = string.Empty;
 		#endregion
 
 		#region Private Methods
@@ -64,12 +64,12 @@ namespace mobileConnections
 		#region Public Properties
 		public string PrimaryText
 		{
-			get { return _text1; }
+			get { return _primaryText; }
 			set
 			{
-				if (value != _text1)
+				if (value != _primaryText)
 				{
-					_text1 = value;
+					_primaryText = value;
 					_destroyBufferGraphics();
 					Invalidate();
 				}
@@ -78,12 +78,12 @@ namespace mobileConnections
 
 		public string SecondaryText
 		{
-			get { return _text2; }
+			get { return _secondaryText; }
 			set
 			{
-				if (value != _text2)
+				if (value != _secondaryText)
 				{
-					_text2 = value;
+					_secondaryText = value;
 					_destroyBufferGraphics();
 					Invalidate();
 				}
@@ -96,7 +96,7 @@ namespace mobileConnections
 			set	{ _showBottomSeparator = value; _destroyBufferGraphics(); Invalidate(); }
 		}
 
-		public bool TopBottomSeparator
+		public bool ShowTopSeparator
 		{
 			get { return _showTopSeparator; }
 			set	{ _showTopSeparator = value; _destroyBufferGraphics(); Invalidate(); }
@@ -146,8 +146,8 @@ namespace mobileConnections
 					SenseAPIs.SenseImage.Panel.Draw.SeparatorImage(_graphics, bounds);
 
 				// Each text call is told whether the other line has text.
-				SenseAPIs.SenseFont.Panel.Draw.PrimaryText(_graphics, _text1, bounds, 0, 0, !_text2.Equals(""), Enabled, _showPressed);
-				SenseAPIs.SenseFont.Panel.Draw.SecondaryText(_graphics, _text2, bounds, 0, 0, !_text1.Equals(""), Enabled, _showPressed);
+				SenseAPIs.SenseFont.Panel.Draw.PrimaryText(_graphics, _primaryText, bounds, 0, 0, !_secondaryText.Equals(""), Enabled, _showPressed);
+				SenseAPIs.SenseFont.Panel.Draw.SecondaryText(_graphics, _secondaryText, bounds, 0, 0, !_primaryText.Equals(""), Enabled, _showPressed);
 			}
 
 			e.Graphics.DrawImage(_bitmap, 0, 0);
@@ -187,21 +187,21 @@ namespace mobileConnections
 			SensePanelDividerItem dividerItem = new SensePanelDividerItem("Haltestellen in deiner Nähe", "Haltestellen in deiner Nähe");
 			this.senseListCtrl.AddItem(dividerItem);
 
-			int x=0;
-			int y=0;
+			int detailsIndex=0;
+			int nameIndex=0;
 			// resset holds flat pairs: each stop name at an even index, its details right after
 			// it. With 5 entries, Count/2 gives 2 items from indices 0/1 and 2/3; a trailing
 			// unpaired entry is skipped, and an empty list leaves only the divider.
 			for(int i = 0 ; i < resset.Count/2;i++)
 			{
-				x = y+1;
+				detailsIndex = nameIndex+1;
 				
 				SensePanelItem item = new SensePanelItem("item" + i);
 				item.ShowSeparator = true;
-				item.PrimaryText = resset[y].ToString();
-				item.SecondaryText = resset[x].ToString();
+				item.PrimaryText = resset[nameIndex].ToString();
+				item.SecondaryText = resset[detailsIndex].ToString();
 				this.senseListCtrl.AddItem(item);
-				y = x+1;
+				nameIndex = detailsIndex+1;
 			}
 		}
 

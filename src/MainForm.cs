@@ -339,7 +339,7 @@ namespace mobileConnections
             this.pbDate.ShowBottomSeparator = false;
             this.pbDate.Size = new System.Drawing.Size(250, 36);
             this.pbDate.TabIndex = 3;
-            this.pbDate.TopBottomSeparator = false;
+            this.pbDate.ShowTopSeparator = false;
             // 
             // senseButtonControl1
             // 
