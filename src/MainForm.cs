@@ -13,8 +13,6 @@ namespace mobileConnections
 	using System.IO;
 	using System.Reflection;
 	using Microsoft.Drawing;
-	using System.Drawing;
-	using System.Windows.Forms;
 
 	public class MainForm : System.Windows.Forms.Form
 	{
@@ -109,7 +107,7 @@ namespace mobileConnections
 		{
             this.pbDate = new myPanelButton();
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager MainForm_Resource = new System.ComponentModel.ComponentResourceManager(typeof(mobileConnections.MainForm));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(mobileConnections.MainForm));
             this.mainMenu1 = new System.Windows.Forms.MainMenu();
             this.menuItem2 = new System.Windows.Forms.MenuItem();
             this.menuItem3 = new System.Windows.Forms.MenuItem();
@@ -373,7 +371,7 @@ namespace mobileConnections
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.AutoScroll = true;
-            this.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(201)), ((System.Byte)(220)), ((System.Byte)(233)));
+            this.BackColor = System.Drawing.Color.FromArgb(201, 220, 233);
             this.ClientSize = new System.Drawing.Size(240, 314);
             this.ControlBox = false;
             this.Controls.Add(this.senseButtonControl1);
@@ -390,7 +388,7 @@ namespace mobileConnections
             this.Controls.Add(this.senseHeaderCtrl);
             this.Controls.Add(this.pbDate);
             this.Controls.Add(this.panel);
-            this.Icon = ((System.Drawing.Icon)(MainForm_Resource.GetObject("$this.Icon")));
+            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Menu = this.mainMenu1;
             this.Name = "MainForm";
             this.Text = "MobileConnections";
@@ -408,12 +406,12 @@ namespace mobileConnections
 			Program.db.connect();
 			this.BackColor = SenseColors.List_Background;
             // Date and Time Picker
-			DateTime aktuellesDateuTime = DateTime.Now;
-			pbDate.PrimaryText = aktuellesDateuTime.ToLongDateString();
+			DateTime aktuellesDateTime = DateTime.Now;
+			pbDate.PrimaryText = aktuellesDateTime.ToLongDateString();
 			pbDate.Click += new EventHandler(this.pbDate_Click);
 
-			int currentHour = aktuellesDateuTime.Hour; 
-			int currentMin = aktuellesDateuTime.Minute;
+			int currentHour = aktuellesDateTime.Hour; 
+			int currentMin = aktuellesDateTime.Minute;
 			// Minutes and hours are not zero-padded: 9:05 becomes "9:5". This text goes to the
 			// server unchanged.
 			zeit.Text     = currentHour + ":" + currentMin;
@@ -519,26 +517,20 @@ namespace mobileConnections
 
 			try
 			{
-				string date = pbDate.PrimaryText;
 				// Parses the long date string written by ToLongDateString, so it relies on the
 				// same culture for writing and parsing.
-				System.DateTime dt = DateTime.Parse(date);
-				int month = dt.Month;
-				dt = DateTime.Parse(date);
-				int day = dt.Day;
-				dt = DateTime.Parse(date);
-				int year = dt.Year;
+				System.DateTime dt = DateTime.Parse(pbDate.PrimaryText);
 
 
 				// replace string
-				string time = day+"."+month+"."+year;
+				string date = dt.Day+"."+dt.Month+"."+dt.Year;
 				string typ = "depart";
 				if(!isdept)
 				{ typ="arrive";}
-				string nahvkehrOnly="";
+				string nahverkehrOnly="";
 					if(nahverkehr)
 					{
-						nahvkehrOnly="&P=8";
+						nahverkehrOnly="&P=8";
 					}
 
 				string optimize="";
@@ -552,7 +544,7 @@ namespace mobileConnections
 
 				// A null result means the server could not be reached; the status bar then keeps
 				// the error text.
-				gotData = Program.b.load(Origin.Text, zielOrt.Text, zeit.Text, time, typ,nahvkehrOnly,optimize);
+				gotData = Program.b.load(Origin.Text, zielOrt.Text, zeit.Text, date, typ,nahverkehrOnly,optimize);
 				if(gotData!=null)
 				{
 					using (ResultForm newResult = new ResultForm(gotData))
