@@ -11,11 +11,10 @@ namespace mobileConnections {
 
         public void doUpdate() {
             if (!Program.banInet) {
-                string url = string.Format("http://updates.example/m/version_debug.php");
+                string url = "http://updates.example/m/version_debug.php";
 
                 try {
-                    Uri URL = new Uri(url);
-                    HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(URL);
+                    HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(new Uri(url));
                     webRequest.Method = "GET";
                     webRequest.UserAgent = "Mozilla/4.0 (compatible; MSIE 8.0; Windows NT 6.1; WOW64; Trident/4.0; SLCC2; .NET CLR 2.0.50727; .NET CLR 3.5.30729; .NET CLR 3.0.30729; Media Center PC 6.0; InfoPath.2; OfficeLiveConnector.1.4; OfficeLivePatch.1.3; .NET CLR 1.1.4322; .NET4.0C; .NET4.0E; Creative AutoUpdate v1.40.01)";
                     webRequest.Referer = "http://referrer.example";
@@ -30,7 +29,6 @@ namespace mobileConnections {
                     resp.Close();
                     stream.Close();
                     sr.Close();
-                    webRequest = null;
 
                     if (strSource != null) {
                         words = strSource.Split('|');
@@ -43,11 +41,11 @@ namespace mobileConnections {
                         if (Convert.ToDouble(words[0], System.Globalization.CultureInfo.InvariantCulture) > Program.version) {
                             Program.m.changeBottomPanel(Program.xml.getXMLElement("newversion"));
                             Thread.Sleep(2000);
-                            timerEvent();
+                            cycleNewVersionTexts();
                         } else {
                             Program.m.changeBottomPanel(Program.xml.getXMLElement("actualversion"));
                             Thread.Sleep(2000);
-                            timerOff();
+                            hideBottomPanel();
                         }
                     } else {
                         Application.Exit();
@@ -55,37 +53,37 @@ namespace mobileConnections {
                 } catch (Exception) {
                     Program.m.changeBottomPanel(Program.xml.getXMLElement("noupdateserver"));
                     Thread.Sleep(3000);
-                    timerOff();
+                    hideBottomPanel();
                 }
             } else {
                 Program.m.changeBottomPanel(Program.xml.getXMLElement("no_inet"));
                 Thread.Sleep(3000);
-                timerOff();
+                hideBottomPanel();
             }
         }
 
-        private void timerOff() {
+        private void hideBottomPanel() {
             Program.m.changeBottomPanel(null);
         }
 
-        private void timerEvent() {
-            while (tt < 30) {
-                if (tt % 3 == 1) {
+        private void cycleNewVersionTexts() {
+            while (step < 30) {
+                if (step % 3 == 1) {
                     Program.m.changeBottomPanel(Program.xml.getXMLElement("downloadnew") + " " + words[0] + " " + Program.xml.getXMLElement("at"));
-                } else if (tt % 3 == 2) {
+                } else if (step % 3 == 2) {
                     Program.m.changeBottomPanel(words[1]);
-                } else if (tt % 3 == 0) {                 
+                } else if (step % 3 == 0) {                 
                     Program.m.changeBottomPanel(Program.xml.getXMLElement("newversion"));
                 }
 
                 System.Threading.Thread.Sleep(2500);
-                tt++;
+                step++;
             }
 
             Program.m.changeBottomPanel(null);
         }
         
-        private int tt;
+        private int step;
         private string[] words;
     }
 }
