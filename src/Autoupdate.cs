@@ -80,7 +80,7 @@ namespace mobileConnections {
                 step++;
             }
 
-            Program.m.changeBottomPanel(null);
+            hideBottomPanel();
         }
         
         private int step;
